@@ -109,7 +109,7 @@ namespace JadeRunner
         {
             game.gameOption.soundOption++;
 
-            if (game.gameOption.soundOption > GameOptions.SoundOptions.On)
+            if (game.gameOption.soundOption > GameOptions.SoundOptions.Off)
                 game.gameOption.soundOption = GameOptions.SoundOptions.On;
 
             SetMenuEntryText();
@@ -132,7 +132,7 @@ namespace JadeRunner
         void MusicMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
             game.gameOption.musicOption++;
-            if (game.gameOption.musicOption > GameOptions.MusicOptions.On)
+            if (game.gameOption.musicOption > GameOptions.MusicOptions.Off)
                 game.gameOption.musicOption = GameOptions.MusicOptions.On;
             // toggleMusic reads the option just changed, so it must stay after the update.
             game.gameAudio.toggleMusic();

@@ -87,6 +87,15 @@ namespace JadeRunner
             
         }
 
+        /// <summary>
+        /// Resume closes the pause menu; the popup puts the game back in Play as it closes.
+        /// </summary>
+        protected override void OnCancel(PlayerIndex playerIndex)
+        {
+            ScreenManager.AddScreen(new FadePopupWindow("Get Ready!", 1f, game), playerIndex);
+            ExitScreen();
+        }
+
         void UpgradeMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
         }
