@@ -157,6 +157,6 @@ public class DayCycle
             season += 1;
             level.game.achievements.Check3DayRun();
         }
-        if ((int)season > 4) season = SeasonType.Summer;
+        if ((int)season > 3) season = SeasonType.Summer;
     }
 }

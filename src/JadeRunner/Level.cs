@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Factories;
-using FarseerPhysics.Common.Decomposition;
 using JadeRunner;
 
 namespace JadeRunner
@@ -443,6 +442,7 @@ namespace JadeRunner
         {
 
             wasps.Remove(w);
+            wasps2.Remove(w);
         }
 
         #endregion
