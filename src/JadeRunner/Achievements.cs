@@ -382,16 +382,15 @@ namespace JadeRunner
         }
 
         /// <summary>
-        /// This shares usedPowerups with CheckPowerupUse, so a type recorded by either method
-        /// counts toward both achievements 27 and 29.
+        /// Purchases are kept in boughtPowerups, apart from the usedPowerups of CheckPowerupUse.
         /// </summary>
         public void CheckPowerupPurchase(PowerupType type)
         {
-            if (!game.mySaveGame.achievementsData.usedPowerups.Contains(type))
+            if (!game.mySaveGame.achievementsData.boughtPowerups.Contains(type))
             {
-                game.mySaveGame.achievementsData.usedPowerups.Add(type);
+                game.mySaveGame.achievementsData.boughtPowerups.Add(type);
             }
-            if (game.mySaveGame.achievementsData.usedPowerups.Count >= 7)
+            if (game.mySaveGame.achievementsData.boughtPowerups.Count >= 7)
             {
                 SetTrue(29);
             }
