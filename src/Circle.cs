@@ -23,7 +23,7 @@ public struct Circle
         float distanceSquared = direction.LengthSquared();
 
         // The comparison is strict, so a circle exactly touching an edge does not count.
-        return ((distanceSquared > 0) && (distanceSquared < Radius * Radius));
+        return (distanceSquared < Radius * Radius);
     }
 
     public bool Intersects(Circle circle)
