@@ -14,7 +14,7 @@ namespace Microsoft.Xna.Framework.Storage
 
         /// <summary>The folder that holds the containers; a test may point it elsewhere.</summary>
         internal static string RootFolder { get; set; } = Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), AppDomain.CurrentDomain.FriendlyName);
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), AppDomain.CurrentDomain.FriendlyName);
 
         StorageDevice() { }
 
