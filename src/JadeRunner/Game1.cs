@@ -284,8 +284,8 @@ namespace JadeRunner
             else
                 MyTrialMode = Guide.IsTrialMode;
             
-            // Rumble, audio and the save logic run in every game state. Gameplay input and the
-            // level only run in Play.
+            // Rumble, audio, input and the save logic run in every game state. The level only
+            // runs in Play.
             rumble.Update(gameTime,gameInput.gamePlayerIndex);
 
             gameAudio.Update(gameTime);
@@ -295,10 +295,11 @@ namespace JadeRunner
             if (CompletedSplashScreen)
                 UpdateSaveGame(gameTime);
             
-            //Only get input when we are in the game.....
+            // Input is read in every state, so a key still held from a menu is no new press when
+            // play starts. The level only runs in Play.
+            gameInput.getInput(gameTime);
             if (gameState == GameState.Play)
             {
-                gameInput.getInput(gameTime);
                 if (level != null)
                     level.Update(gameTime);
             }
