@@ -104,38 +104,34 @@ namespace JadeRunner
 
         public bool IsMenuUp(PlayerIndex? controllingPlayer)
         {
-            PlayerIndex playerIndex;
-
-            return IsNewKeyPress(Keys.Up, controllingPlayer, out playerIndex) ||
-                   IsNewButtonPress(Buttons.DPadUp, controllingPlayer, out playerIndex) ||
-                   IsNewButtonPress(Buttons.LeftThumbstickUp, controllingPlayer, out playerIndex);
+            return IsNewPress(Keys.Up, Buttons.DPadUp, Buttons.LeftThumbstickUp, controllingPlayer);
         }
 
         public bool IsMenuDown(PlayerIndex? controllingPlayer)
         {
-            PlayerIndex playerIndex;
-
-            return IsNewKeyPress(Keys.Down, controllingPlayer, out playerIndex) ||
-                   IsNewButtonPress(Buttons.DPadDown, controllingPlayer, out playerIndex) ||
-                   IsNewButtonPress(Buttons.LeftThumbstickDown, controllingPlayer, out playerIndex);
+            return IsNewPress(Keys.Down, Buttons.DPadDown, Buttons.LeftThumbstickDown, controllingPlayer);
         }
 
         public bool IsMenuLeft(PlayerIndex? controllingPlayer)
         {
-            PlayerIndex playerIndex;
-
-            return IsNewKeyPress(Keys.Left, controllingPlayer, out playerIndex) ||
-                   IsNewButtonPress(Buttons.DPadLeft, controllingPlayer, out playerIndex) ||
-                   IsNewButtonPress(Buttons.LeftThumbstickLeft, controllingPlayer, out playerIndex);
+            return IsNewPress(Keys.Left, Buttons.DPadLeft, Buttons.LeftThumbstickLeft, controllingPlayer);
         }
 
         public bool IsMenuRight(PlayerIndex? controllingPlayer)
         {
+            return IsNewPress(Keys.Right, Buttons.DPadRight, Buttons.LeftThumbstickRight, controllingPlayer);
+        }
+
+        /// <summary>
+        /// A new press of the key, the D-pad direction or the stick direction.
+        /// </summary>
+        bool IsNewPress(Keys key, Buttons dPad, Buttons stick, PlayerIndex? controllingPlayer)
+        {
             PlayerIndex playerIndex;
 
-            return IsNewKeyPress(Keys.Right, controllingPlayer, out playerIndex) ||
-                   IsNewButtonPress(Buttons.DPadRight, controllingPlayer, out playerIndex) ||
-                   IsNewButtonPress(Buttons.LeftThumbstickRight, controllingPlayer, out playerIndex);
+            return IsNewKeyPress(key, controllingPlayer, out playerIndex) ||
+                   IsNewButtonPress(dPad, controllingPlayer, out playerIndex) ||
+                   IsNewButtonPress(stick, controllingPlayer, out playerIndex);
         }
 
         /// <summary>
