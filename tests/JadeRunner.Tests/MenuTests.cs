@@ -112,6 +112,24 @@ public class MenuTests
     }
 
     [Fact]
+    public void MusicOffPausesTheLevelMusicAndOnResumesIt()
+    {
+        using (Game1 game = Harness.AtMainMenu())
+        {
+            game.Choose("Play");
+            game.Until<GameplayScreen>();
+            Assert.Equal(MediaState.Playing, MediaPlayer.State);
+            game.Press(Keys.Escape);
+            game.Choose("Options");
+            game.Until<OptionsMenuScreen>();
+            game.Choose("Music: On");
+            Assert.Equal(MediaState.Paused, MediaPlayer.State);
+            game.Choose("Music: Off");
+            Assert.Equal(MediaState.Playing, MediaPlayer.State);
+        }
+    }
+
+    [Fact]
     public void AwardmentsScrollSidewaysWhileAnArrowIsHeldAndShowEarnedAndProgress()
     {
         using (Game1 game = Harness.AtMainMenu())
