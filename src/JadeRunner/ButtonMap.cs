@@ -17,12 +17,7 @@ namespace JadeRunner
         public bool isNewPress;
         public bool isPressed;
 
-        public ButtonMap(string name, Keys k, Buttons b)
-            : this(name, k, b, MouseButton.None)
-        {
-        }
-
-        public ButtonMap(string name, Keys k, Buttons b, MouseButton m)
+        public ButtonMap(string name, Keys k, Buttons b, MouseButton m = MouseButton.None)
         {
             this.name = name;
             K = k;
