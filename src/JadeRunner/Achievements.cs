@@ -458,9 +458,10 @@ namespace JadeRunner
                     count++;
                 }
             }
+            // SetValue, not SetTrue: a grant through SetTrue would count again and recurse.
             if (count >= 31)
             {
-                SetTrue(31);
+                SetValue(31, true);
             }
         }
     }

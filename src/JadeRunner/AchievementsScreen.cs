@@ -46,13 +46,13 @@ namespace JadeRunner
             posVelocity.X = MathHelper.Lerp(posVelocity.X,0,0.05f);
 
             // ControllingPlayer must be set, because .Value is read here. Stick deflection gives
-            // up to 2000 px/s with its sign reversed, while the arrow keys set full speed.
+            // up to 2000 px/s with its sign reversed, and the arrow keys full speed the same way.
             if (input.CurrentGamePadStates[(int)ControllingPlayer.Value].ThumbSticks.Left.X != 0)
                 posVelocity.X = input.CurrentGamePadStates[(int)ControllingPlayer.Value].ThumbSticks.Left.X * -2000;
             else if (input.CurrentKeyboardStates[(int)ControllingPlayer.Value].IsKeyDown(Keys.Left))
-                posVelocity.X = -2000;
-            else if (input.CurrentKeyboardStates[(int)ControllingPlayer.Value].IsKeyDown(Keys.Right))
                 posVelocity.X = 2000;
+            else if (input.CurrentKeyboardStates[(int)ControllingPlayer.Value].IsKeyDown(Keys.Right))
+                posVelocity.X = -2000;
 
             PlayerIndex playerIndex;
 

@@ -144,21 +144,27 @@ public class MenuTests
             Assert.False(game.achievements.aList[1].earned);
             Assert.Equal("12345 / 10000", game.achievements.GetCompletionValue(6));
 
-            // Held Left moves the strip on to later awards, held Right back.
+            // Held Right moves the strip on to later awards, held Left back, as the stick does.
             float start = Field<Vector2>(screen, "drawPos").X;
             for (int i = 0; i < 30; i++)
             {
-                screen.HandleInput(Harness.Keys(Keys.Left));
+                screen.HandleInput(Harness.Keys(Keys.Right));
                 game.Frames(1);
             }
             float scrolled = Field<Vector2>(screen, "drawPos").X;
             Assert.True(start - scrolled > 600);
             for (int i = 0; i < 30; i++)
             {
-                screen.HandleInput(Harness.Keys(Keys.Right));
+                screen.HandleInput(Harness.Keys(Keys.Left));
                 game.Frames(1);
             }
             Assert.True(Field<Vector2>(screen, "drawPos").X > scrolled);
+
+            // The 31st award earned earns the last one, once.
+            game.mySaveGame.achievementsData.aString = "".PadRight(30, '1').PadRight(32, '0');
+            game.achievements.SynchAchievements();
+            game.achievements.CheckHighScore(10);
+            Assert.True(game.achievements.aList[31].earned);
 
             game.Press(Keys.Escape);
             game.Until<MainMenuScreen>();
