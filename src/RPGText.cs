@@ -51,6 +51,8 @@ public class RPGText
         this.text = WordWrapper.WrapWord(this.text, font, displayRect, 1.0f);
 
         LoadTextures();
+        CheckForTexture();
+        displayTexure = texture != null;
     }
 
     private void CheckForTexture()
@@ -92,7 +94,7 @@ public class RPGText
             int index = text.IndexOf(segment);
             // X is the character index times letterWidth, and Y is always the rect's top line.
             texturePos = new Vector2(displayRect.X + (index * letterWidth), displayRect.Y);
-            text.Replace(segment, "[");
+            text = text.Replace(segment, "[");
             return true;
         }
         return false;

@@ -55,6 +55,12 @@ public class HelperTests
             Assert.False(text.isWriting);
             Assert.True(0 < one && one < two && two < all, one + " " + two + " " + all);
 
+            // A button tag shows its 64×64 button picture.
+            RPGText button = new RPGText("[A]", game.textureLoader.fonts.Hobo14, Color.White, 1f, new Rectangle(0, 0, 400, 100), game);
+            button.FinishWriting();
+            button.Update(Step(0.1));
+            Assert.True(Inked(device, () => { batch.Begin(); button.Draw(Step(0), batch); batch.End(); }) >= 64 * 64);
+
             // LineBatch: a 380-px line; a closed 50×50 loop through a buffer of two lines.
             LineBatch lines = new LineBatch(device, 4);
             Matrix projection = Matrix.CreateOrthographicOffCenter(0, 400, 100, 0, 0, 1);
