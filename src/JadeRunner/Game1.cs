@@ -360,6 +360,13 @@ namespace JadeRunner
                         }
 
                         GameLoadRequested = false;
+                        // A cancelled selector gives no device: the result is dropped, so it is not
+                        // ended twice, and the selector opens again for the save.
+                        if (device == null)
+                        {
+                            result = null;
+                            GameSaveRequested = false;
+                        }
                     }
 
                     if (GameSaveRequested && result.IsCompleted)
@@ -375,8 +382,10 @@ namespace JadeRunner
                         }
 
                         // The request is cleared even when nothing was written, so a save without
-                        // a connected device is dropped.
+                        // a connected device is dropped. Without a device the selector opens again.
                         GameSaveRequested = false;
+                        if (device == null)
+                            result = null;
                     }
                 }
             }
