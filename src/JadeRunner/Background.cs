@@ -241,8 +241,9 @@ namespace JadeRunner
 
             foreach (BGTree tree in trees)
             {
-                // Trees are drawn at 0.75 scale and tinted by the day cycle; hills stay untinted.
-                spriteBatch.Draw(tree.treeTexture, tree.position, null, dayCycle.currentColor, 0, new Vector2(0, 0), 0.75f, SpriteEffects.None, 0);
+                // Trees are drawn at 0.75 scale and tinted by the day cycle; hills stay untinted. The
+                // quarter of the height that the scale takes off is added back, so the base stays put.
+                spriteBatch.Draw(tree.treeTexture, tree.position + new Vector2(0, tree.treeTexture.Height * 0.25f), null, dayCycle.currentColor, 0, new Vector2(0, 0), 0.75f, SpriteEffects.None, 0);
             }
 
             // A white rectangle covers the whole 1280x720 view while the flash lasts.

@@ -54,13 +54,13 @@ namespace JadeRunner
                     return SummerTrees[r.Next(SummerTrees.Count)];
 
                 case SeasonType.Fall:
-                    return FallTrees[r.Next(SummerTrees.Count)];
+                    return FallTrees[r.Next(FallTrees.Count)];
 
                 case SeasonType.Spring:
-                    return SpringTrees[r.Next(SummerTrees.Count)];
+                    return SpringTrees[r.Next(SpringTrees.Count)];
 
                 case SeasonType.Winter:
-                    return WinterTrees[r.Next(SummerTrees.Count)];
+                    return WinterTrees[r.Next(WinterTrees.Count)];
 
                 default:
                     return SummerTrees[r.Next(SummerTrees.Count)];

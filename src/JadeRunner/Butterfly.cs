@@ -112,9 +112,8 @@ namespace JadeRunner
                 Velocity.Y = 0;
             }
             Vector2 dir = level.player.Position + new Vector2(0, -50) - Position;
-            // Normalised only when both components are nonzero; otherwise dir.Y stays a raw pixel
-            // distance.
-            if (dir.X != 0 && dir.Y != 0) dir.Normalize();
+            // Normalised unless the butterfly is already on the target, where there is no direction.
+            if (dir.X != 0 || dir.Y != 0) dir.Normalize();
             // Moves halfway towards the target direction each frame.
             Velocity.Y = MathHelper.Lerp(Velocity.Y, dir.Y, 0.5f);
         }

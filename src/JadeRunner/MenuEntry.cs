@@ -141,7 +141,7 @@ namespace JadeRunner
 
             // An origin at half the line spacing makes Position the left edge of the text and its
             // vertical centre.
-            DrawPrimitives.DrawShadowedString(spriteBatch, font, text, position, color, Color.Black, origin);
+            DrawPrimitives.DrawShadowedString(spriteBatch, font, text, position, color, Color.Black, origin, scale);
             
         }
 

@@ -358,7 +358,7 @@ namespace JadeRunner {
         }
 
         /// <summary>
-        /// Climbs, then descends. The first loop runs one more time than the second.
+        /// Climbs, then descends from the apex, which the second loop places.
         /// </summary>
         private static List<PlatformData> getStairsUpDown(Level level) {
             BlockType blockType = getRandomBlockType(level);
@@ -373,7 +373,7 @@ namespace JadeRunner {
             List<PlatformData> returnList = new List<PlatformData>();
             Vector2 currPos = new Vector2(2560, 550);
 
-            for (int i = 0; i <= count / 2; i++) {
+            for (int i = 0; i < count / 2; i++) {
                 returnList.Add(new PlatformData(blockType, blockTexture, currPos));
                 currPos += new Vector2(platformWidth, -stairHeight);
             }

@@ -140,10 +140,9 @@ namespace JadeRunner
             // 0.5.
             if (LifeTimer.TotalSeconds < LifeTime / 3)
             {
+                // Draw scales the colours by alpha, so the fade does not compound from frame to frame.
                 float percent = ((LifeTime/3) - (float)LifeTimer.TotalSeconds) / (LifeTime/3);
-                c = Color.Lerp(c, Color.Transparent, percent);
-                bgColor = Color.Lerp(bgColor, Color.Transparent, percent);
-                bgBlack = Color.Lerp(bgBlack, Color.Transparent, percent);
+                alpha = 1 - percent;
             }
         }
 
@@ -153,12 +152,12 @@ namespace JadeRunner
             {
                 // The box is drawn offset by (-25, -45) from the text position so the text sits
                 // inside it.
-                spriteBatch.Draw(level.game.textureLoader.hudTextures.AwardmentPopUpBox, Position + new Vector2(-25, -45), bgColor);
-                DrawPrimitives.DrawShadowedString(spriteBatch, font, text, Position , c, bgBlack, new Vector2(0, 0), scale);
+                spriteBatch.Draw(level.game.textureLoader.hudTextures.AwardmentPopUpBox, Position + new Vector2(-25, -45), bgColor * alpha);
+                DrawPrimitives.DrawShadowedString(spriteBatch, font, text, Position , c * alpha, bgBlack * alpha, new Vector2(0, 0), scale);
             }
             else
             {
-                DrawPrimitives.DrawShadowedString(spriteBatch, font, text, Position, c, bgColor, new Vector2(0, 0), scale);
+                DrawPrimitives.DrawShadowedString(spriteBatch, font, text, Position, c * alpha, bgColor * alpha, new Vector2(0, 0), scale);
 
             }
         }
