@@ -103,7 +103,7 @@ namespace JadeRunner
             backgroundTextures = new BackgroundTextures();
 
             backgroundTextures.Backdrop = game.Content.Load<Texture2D>("Background/BackDrop");
-            backgroundTextures.SummerClouds = game.Content.Load<Texture2D>("Background/WinterClouds");
+            backgroundTextures.SummerClouds = game.Content.Load<Texture2D>("Background/SummerClouds");
             backgroundTextures.WinterClouds = game.Content.Load<Texture2D>("Background/WinterClouds");
             backgroundTextures.SummerHill1 = game.Content.Load<Texture2D>("Background/SummerMountains");
             backgroundTextures.WinterHill1 = game.Content.Load<Texture2D>("Background/WinterMountains");
