@@ -15,11 +15,11 @@ public struct Circle
     {
         // Clamping the centre into the rectangle gives the rectangle's closest point to the
         // centre.
-        Vector2 v = new Vector2(MathHelper.Clamp(Center.X, rectangle.Left, rectangle.Right),
+        Vector2 closestPoint = new Vector2(MathHelper.Clamp(Center.X, rectangle.Left, rectangle.Right),
                                 MathHelper.Clamp(Center.Y, rectangle.Top, rectangle.Bottom));
 
         
-        Vector2 direction = Center - v;
+        Vector2 direction = Center - closestPoint;
         float distanceSquared = direction.LengthSquared();
 
         // The comparison is strict, so a circle exactly touching an edge does not count.

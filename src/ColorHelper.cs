@@ -5,7 +5,7 @@ public class ColorHelper
 {
     /// <summary>
     /// Spreads val from 0 to 1 evenly across the stops. With 3 colours the step is 0.5, so val 0.75
-    /// gives o=1 and t=0.5, halfway between colours 1 and 2. val of 1 or more returns the last
+    /// gives index=1 and t=0.5, halfway between colours 1 and 2. val of 1 or more returns the last
     /// colour, and an empty list returns white.
     /// </summary>
     public static Color getColorLerp(List<Color> colorList, float val)
@@ -13,16 +13,16 @@ public class ColorHelper
         if (colorList.Count > 0)
         {
             float baseTime = 1.0f / (colorList.Count - 1);
-            int o = (int)((colorList.Count - 1) * val);
-            float t = (val - baseTime * o) / baseTime;
+            int index = (int)((colorList.Count - 1) * val);
+            float t = (val - baseTime * index) / baseTime;
 
-            if (o < 0)
+            if (index < 0)
             {
                 return (colorList[0]);
             }
-            else if (o < colorList.Count - 1)
+            else if (index < colorList.Count - 1)
             {
-                return Color.Lerp(colorList[o], colorList[o + 1], t);
+                return Color.Lerp(colorList[index], colorList[index + 1], t);
             }
             else
             {

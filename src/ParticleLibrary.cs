@@ -85,9 +85,9 @@ public class ParticleLibrary
  
         // Horizontal speed is always leftward, between 500 and 1000. Vertical speed can go either
         // way, up to 100.
-        float randomVelocity = ((float)ParticleHelper.RandomBetween(-100f, 100f));
-        float randomVelocity2 = ((float)ParticleHelper.RandomBetween(500f, 1000f));
-        data.VelocityList.Add(new Vector2(-randomVelocity2, randomVelocity));
+        float randomVelocityY = ((float)ParticleHelper.RandomBetween(-100f, 100f));
+        float randomVelocityX = ((float)ParticleHelper.RandomBetween(500f, 1000f));
+        data.VelocityList.Add(new Vector2(-randomVelocityX, randomVelocityY));
 
         float randomSize = ParticleHelper.RandomBetween(0.5f, 2f);
         data.SizeCurve = ParticleHelper.CreateCurve(
@@ -110,9 +110,9 @@ public class ParticleLibrary
 
         // Both components are positive in size, with X negated, so leaves always fall down and to
         // the left.
-        float randomVelocity = ((float)ParticleHelper.RandomBetween(100f, 300f));
-        float randomVelocity2 = ((float)ParticleHelper.RandomBetween(100f, 400f));
-        data.VelocityList.Add(new Vector2(-randomVelocity2,  randomVelocity));
+        float randomVelocityY = ((float)ParticleHelper.RandomBetween(100f, 300f));
+        float randomVelocityX = ((float)ParticleHelper.RandomBetween(100f, 400f));
+        data.VelocityList.Add(new Vector2(-randomVelocityX,  randomVelocityY));
 
 
         float randomSize = ParticleHelper.RandomBetween(0.5f, 2f);

@@ -89,11 +89,11 @@ namespace JadeRunner
             // other length, including empty, leaves every entry unearned.
             if (aString.Length == 32)
             {
-                char[] aString2 = aString.ToCharArray();
-                for (int i = 0; i < aString2.Length; i++)
+                char[] flags = aString.ToCharArray();
+                for (int i = 0; i < flags.Length; i++)
                 {
                     // Any character other than '1' leaves that entry unearned.
-                    if (aString2[i] == '1')
+                    if (flags[i] == '1')
                     {
                         aList[i].earned = true;
                     }

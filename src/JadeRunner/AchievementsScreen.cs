@@ -90,13 +90,13 @@ namespace JadeRunner
         public override void Draw(GameTime gameTime)
         {
             // Nothing is drawn while the screen is transitioning.
-            if (ScreenState == global::ScreenState.Active)
+            if (ScreenState == ScreenState.Active)
             {
                 //Get our base stuff....
                 SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-                SpriteFont ArialFont = game.textureLoader.fonts.Hobo14;
-                SpriteFont ArialFont2 = game.textureLoader.fonts.Hobo18;
-                SpriteFont ArialFont3 = game.textureLoader.fonts.Hobo28;
+                SpriteFont hobo14 = game.textureLoader.fonts.Hobo14;
+                SpriteFont hobo18 = game.textureLoader.fonts.Hobo18;
+                SpriteFont hobo28 = game.textureLoader.fonts.Hobo28;
 
                 //Just Start The Draw.....
                 spriteBatch.Begin();
@@ -105,7 +105,7 @@ namespace JadeRunner
                 spriteBatch.Draw(game.textureLoader.backgroundTextures.OptionsBG1, new Vector2(0, 0), Color.White);
 
                 //Title
-                DrawPrimitives.DrawShadowedString(spriteBatch, ArialFont3, "Awardments", new Vector2(550, 45), Color.Red, Color.Black, new Vector2(0, 0), 1.0f);
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo28, "Awardments", new Vector2(550, 45), Color.Red, Color.Black, new Vector2(0, 0), 1.0f);
 
                 //Draw Pos
                 Vector2 pos = drawPos;
@@ -125,12 +125,12 @@ namespace JadeRunner
                         textCol = Color.LightGray;
 
                     //Title
-                    Vector2 size = ArialFont3.MeasureString(a.name);
-                    DrawPrimitives.DrawShadowedString(spriteBatch, ArialFont3, a.name, pos + new Vector2(wOff, 15), textCol, myCol, new Vector2(size.X / 2, 0), 1.0f);
+                    Vector2 nameSize = hobo28.MeasureString(a.name);
+                    DrawPrimitives.DrawShadowedString(spriteBatch, hobo28, a.name, pos + new Vector2(wOff, 15), textCol, myCol, new Vector2(nameSize.X / 2, 0), 1.0f);
 
                     //Description
-                    Vector2 size2 = ArialFont2.MeasureString(a.description);
-                    DrawPrimitives.DrawShadowedString(spriteBatch, ArialFont2, a.description, pos + new Vector2(wOff, 100), textCol, myCol, new Vector2(size2.X / 2, 0), 1.0f);
+                    Vector2 descriptionSize = hobo18.MeasureString(a.description);
+                    DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, a.description, pos + new Vector2(wOff, 100), textCol, myCol, new Vector2(descriptionSize.X / 2, 0), 1.0f);
 
                     //If completed, draw some cool buttefly graphics.
                     if(a.earned)
@@ -138,8 +138,8 @@ namespace JadeRunner
 
                     //Draw the completion value
                     string value = game.achievements.GetCompletionValue(a.index);
-                    Vector2 size3 = ArialFont.MeasureString(value);
-                    DrawPrimitives.DrawShadowedString(spriteBatch, ArialFont, value, pos + new Vector2(wOff, 225), textCol, myCol, new Vector2(size3.X / 2, 0), 1.0f);
+                    Vector2 valueSize = hobo14.MeasureString(value);
+                    DrawPrimitives.DrawShadowedString(spriteBatch, hobo14, value, pos + new Vector2(wOff, 225), textCol, myCol, new Vector2(valueSize.X / 2, 0), 1.0f);
 
                     //Increment the draw position for next aList item.
                     pos.X += posOffsetX;

@@ -27,15 +27,15 @@ namespace JadeRunner
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             Rectangle fullscreen = new Rectangle(0, 0, viewport.Width,
                                                     viewport.Height);
-            Texture2D texture = game.textureLoader.spriteTextures.PlayerIdleTexture;
-            Texture2D texture2 = game.textureLoader.spriteTextures.SidekickIdleTexture;
+            Texture2D playerTexture = game.textureLoader.spriteTextures.PlayerIdleTexture;
+            Texture2D sidekickTexture = game.textureLoader.spriteTextures.SidekickIdleTexture;
             spriteBatch.Begin();
             spriteBatch.Draw(game.textureLoader.backgroundTextures.TitleBG2, new Vector2(0,0), Color.White);
 
             // Both idle sprites use their texture center as origin, so these positions set where
             // their centers land, not their top-left corners.
-            spriteBatch.Draw(texture, new Vector2(960, 420), null, Color.White, 0.0f, new Vector2(texture.Width/2, texture.Height/2), 1, SpriteEffects.None, 0.0f);
-            spriteBatch.Draw(texture2, new Vector2(320, 450), null, Color.White, 0.0f, new Vector2(texture2.Width / 2, texture2.Height / 2), 1, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(playerTexture, new Vector2(960, 420), null, Color.White, 0.0f, new Vector2(playerTexture.Width/2, playerTexture.Height/2), 1, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(sidekickTexture, new Vector2(320, 450), null, Color.White, 0.0f, new Vector2(sidekickTexture.Width / 2, sidekickTexture.Height / 2), 1, SpriteEffects.None, 0.0f);
             spriteBatch.End();
         }
     }

@@ -142,23 +142,23 @@ namespace JadeRunner
             if(ScreenState == ScreenState.Active)
             {
                 SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-                SpriteFont spriteFont = game.textureLoader.fonts.Hobo14;
-                SpriteFont spriteFont2 = game.textureLoader.fonts.Hobo18;
+                SpriteFont hobo14 = game.textureLoader.fonts.Hobo14;
+                SpriteFont hobo18 = game.textureLoader.fonts.Hobo18;
 
                 spriteBatch.Begin();
 
                 spriteBatch.Draw(game.textureLoader.backgroundTextures.HighScoreBG1, new Vector2(0, 0), Color.White);
 
-                DrawPrimitives.DrawShadowedString(spriteBatch, spriteFont2, "High Scores", new Vector2(550, 45),
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, "High Scores", new Vector2(550, 45),
                        Color.Red, Color.Black, new Vector2(0, 0), 1f);
 
-                DrawPrimitives.DrawShadowedString(spriteBatch, spriteFont2, "Name", new Vector2(330, 100),
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, "Name", new Vector2(330, 100),
                     Color.Red, Color.Black, new Vector2(0, 0), 1f);
                                 
-                DrawPrimitives.DrawShadowedString(spriteBatch, spriteFont2, "Time", new Vector2(570, 100),
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, "Time", new Vector2(570, 100),
                        Color.Red, Color.Black, new Vector2(0, 0), 1f);
 
-                DrawPrimitives.DrawShadowedString(spriteBatch, spriteFont2, "Score", new Vector2(800, 100),
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, "Score", new Vector2(800, 100),
                        Color.Red, Color.Black, new Vector2(0, 0), 1f);
 
                 Vector2 position = new Vector2(240, 130);
@@ -181,10 +181,10 @@ namespace JadeRunner
                             color = Color.Gold;
                         }
 
-                        DrawPrimitives.DrawShadowedString(spriteBatch, spriteFont2, count.ToString() + ".", position + new Vector2(25, 15), color, Color.Black, new Vector2(0, 0), 1f);
-                        DrawPrimitives.DrawShadowedString(spriteBatch, spriteFont2, hs.GamerName, position + new Vector2(90, 15), color, Color.Black, new Vector2(0, 0), 1f);
-                        DrawPrimitives.DrawShadowedString(spriteBatch, spriteFont2, hs.DateTime, position + new Vector2(330, 15), color, Color.Black, new Vector2(0, 0), 1f);
-                        DrawPrimitives.DrawShadowedString(spriteBatch, spriteFont2, hs.Score.ToString(), position + new Vector2(560, 15), color, Color.Black, new Vector2(0, 0), 1f);
+                        DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, count.ToString() + ".", position + new Vector2(25, 15), color, Color.Black, new Vector2(0, 0), 1f);
+                        DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, hs.GamerName, position + new Vector2(90, 15), color, Color.Black, new Vector2(0, 0), 1f);
+                        DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, hs.DateTime, position + new Vector2(330, 15), color, Color.Black, new Vector2(0, 0), 1f);
+                        DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, hs.Score.ToString(), position + new Vector2(560, 15), color, Color.Black, new Vector2(0, 0), 1f);
 
                         position.Y += 40;
                         count++;
@@ -192,7 +192,7 @@ namespace JadeRunner
                 }
                 if (newHS != null)
                 {
-                    DrawPrimitives.DrawShadowedString(spriteBatch, spriteFont2, "X - Custom Name A - Confirm", 
+                    DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, "X - Custom Name A - Confirm", 
                         new Vector2(500, 550), Color.LightBlue, Color.Black, new Vector2(0, 0), 1f);
                 }
 

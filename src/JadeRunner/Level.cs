@@ -30,7 +30,7 @@ namespace JadeRunner
         
 
         public List<Wasp> wasps = new List<Wasp>();
-        public List<Wasp> wasps2 = new List<Wasp>();
+        public List<Wasp> randomWasps = new List<Wasp>();
 
         public List<Ant> ants = new List<Ant>();
 
@@ -213,7 +213,7 @@ namespace JadeRunner
             butterflies.Clear();
             ants.Clear();
             wasps.Clear();
-            wasps2.Clear();
+            randomWasps.Clear();
         }
         #endregion
 
@@ -422,7 +422,7 @@ namespace JadeRunner
 
         /// <summary>
         /// Chase wasps go in wasps and count toward the swarm check in SetWaspAttack; all other
-        /// types go in wasps2 and play a sound.
+        /// types go in randomWasps and play a sound.
         /// </summary>
         public void SpawnWasp(Vector2 pos, Vector2 vel, WaspType type)
         {
@@ -434,7 +434,7 @@ namespace JadeRunner
             else
             {
                 game.gameAudio.playSound("WaspSingle");
-                wasps2.Add(new Wasp(this, pos, vel, type));
+                randomWasps.Add(new Wasp(this, pos, vel, type));
             }
         }
 
@@ -442,7 +442,7 @@ namespace JadeRunner
         {
 
             wasps.Remove(w);
-            wasps2.Remove(w);
+            randomWasps.Remove(w);
         }
 
         #endregion
@@ -813,9 +813,9 @@ namespace JadeRunner
                 wasps[i].Update(gameTime);
             }
 
-            for (int i = wasps2.Count - 1; i >= 0; i--)
+            for (int i = randomWasps.Count - 1; i >= 0; i--)
             {
-                wasps2[i].Update(gameTime);
+                randomWasps[i].Update(gameTime);
             }
         }
 
@@ -852,7 +852,7 @@ namespace JadeRunner
                 w.Draw(gameTime, spriteBatch);
             }
 
-            foreach (Wasp w in wasps2)
+            foreach (Wasp w in randomWasps)
             {
                 w.Draw(gameTime, spriteBatch);
             }
@@ -1016,9 +1016,9 @@ namespace JadeRunner
 
             float offset = MathHelper.Lerp(0, texBackground.Height, per);
 
-            float newer = MathHelper.Lerp(texBackground.Height, 0, per);
+            float remainingHeight = MathHelper.Lerp(texBackground.Height, 0, per);
 
-            Rectangle source = new Rectangle(0, (int)offset, texBackground.Width, (int)Math.Round(newer));
+            Rectangle source = new Rectangle(0, (int)offset, texBackground.Width, (int)Math.Round(remainingHeight));
 
             spriteBatch.Draw(texBackground, new Vector2(pos.X, pos.Y + offset), source, col);
 

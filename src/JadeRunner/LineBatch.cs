@@ -18,9 +18,9 @@ namespace JadeRunner
     {
         private const int DefaultBufferSize = 500;
         /// <summary>
-        /// Despite the name, this is the number of vertices per line.
+        /// The number of vertices each line takes.
         /// </summary>
-        private const int LINES_IN_BUFFER = 2;
+        private const int VerticesPerLine = 2;
 
         private BasicEffect _basicEffect;
         private GraphicsDevice _device;
@@ -45,7 +45,7 @@ namespace JadeRunner
 
             // Rounded down to an even length so each line's two vertices fit, e.g. 501 becomes 500
             // (250 lines); bufferSize must be at least 2.
-            _lineVertices = new VertexPositionColor[bufferSize - (bufferSize % LINES_IN_BUFFER)];
+            _lineVertices = new VertexPositionColor[bufferSize - (bufferSize % VerticesPerLine)];
             _basicEffect = new BasicEffect(graphicsDevice);
             _basicEffect.VertexColorEnabled = true;
         }
@@ -127,7 +127,7 @@ namespace JadeRunner
                 _lineVertices[_lineVertsCount + 1].Position = new Vector3(edge.Vertex2, 0);
                 _lineVertices[_lineVertsCount].Color = _lineVertices[_lineVertsCount + 1].Color = color;
 
-                _lineVertsCount += LINES_IN_BUFFER;
+                _lineVertsCount += VerticesPerLine;
             }
             else if (shape.ShapeType == ShapeType.Loop) // Draw LoopShapes
             {
@@ -147,7 +147,7 @@ namespace JadeRunner
                     _lineVertices[_lineVertsCount + 1].Position = new Vector3(loop.Vertices.NextVertex(i), 0);
                     _lineVertices[_lineVertsCount].Color = _lineVertices[_lineVertsCount + 1].Color = color;
 
-                    _lineVertsCount += LINES_IN_BUFFER;
+                    _lineVertsCount += VerticesPerLine;
                 }
             }
         }
@@ -174,7 +174,7 @@ namespace JadeRunner
             _lineVertices[_lineVertsCount + 1].Position = new Vector3(v2, 0);
             _lineVertices[_lineVertsCount].Color = _lineVertices[_lineVertsCount + 1].Color = color;
 
-            _lineVertsCount += LINES_IN_BUFFER;
+            _lineVertsCount += VerticesPerLine;
         }
 
         public void End()
@@ -197,13 +197,13 @@ namespace JadeRunner
             }
 
             // An empty buffer draws nothing.
-            if (_lineVertsCount >= LINES_IN_BUFFER)
+            if (_lineVertsCount >= VerticesPerLine)
             {
-                int primitiveCount = _lineVertsCount / LINES_IN_BUFFER;
+                int primitiveCount = _lineVertsCount / VerticesPerLine;
                 _device.DrawUserPrimitives(PrimitiveType.LineList, _lineVertices, 0, primitiveCount);
 
                 // The count is always even, so this resets it to zero.
-                _lineVertsCount -= primitiveCount * LINES_IN_BUFFER;
+                _lineVertsCount -= primitiveCount * VerticesPerLine;
             }
         }
 

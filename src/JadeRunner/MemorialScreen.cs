@@ -12,7 +12,7 @@ namespace JadeRunner
     class MemorialScreen : MenuScreen
     {
         #region Fields
-        Texture2D TitleScreen;
+        Texture2D memorialTexture;
 
         TimeSpan ScreenTimer;
         TimeSpan FadeTimer;
@@ -37,7 +37,7 @@ namespace JadeRunner
 
         public override void LoadContent()
         {
-            this.TitleScreen = game.Content.Load<Texture2D>("Menu/Memorial1");
+            this.memorialTexture = game.Content.Load<Texture2D>("Menu/Memorial1");
 
             // FadeTimer starts at zero, so SetFade always accepts this first fade-in.
             SetFade(FadeMode.FadeIn);
@@ -159,13 +159,13 @@ namespace JadeRunner
             spriteBatch.Begin();
 
             Vector2 pos;
-            Vector2 origin = new Vector2(TitleScreen.Width / 2, TitleScreen.Height / 2);
+            Vector2 origin = new Vector2(memorialTexture.Width / 2, memorialTexture.Height / 2);
             
                 pos = new Vector2(spriteBatch.GraphicsDevice.Viewport.TitleSafeArea.Center.X,
                     spriteBatch.GraphicsDevice.Viewport.TitleSafeArea.Center.Y);
 
 
-                spriteBatch.Draw(TitleScreen, pos, null,
+                spriteBatch.Draw(memorialTexture, pos, null,
                     Color.White, 0f, origin, 1f,
                     SpriteEffects.None, 0);
 

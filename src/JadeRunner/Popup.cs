@@ -23,7 +23,7 @@ namespace JadeRunner
 
         SpriteFont font;
 
-        public Color c;
+        public Color color;
         public Vector2 Position;
         public Vector2 Velocity;
         public Vector2 Acceleration;
@@ -81,30 +81,30 @@ namespace JadeRunner
                 case PopupType.ButterflyCount:
                     if (value == 1)
                     {
-                        c = Color.LightGreen;
+                        color = Color.LightGreen;
                         scale = 1;
                         LifeTime = 0.5f;
                     }
                     else if (value < 50)
                     {
-                        c = Color.Orange;
+                        color = Color.Orange;
                         scale = 2;
                         LifeTime = 1;
                     }
                     else
                     {
-                        c = Color.LightBlue;
+                        color = Color.LightBlue;
                         scale = 3;
                         LifeTime = 2;
                     }
                     break;
                 case PopupType.PowerupCount:
-                    c = Color.LightCyan;
+                    color = Color.LightCyan;
                     scale = 2;
                     LifeTime = 3;
                     break;
                 default:
-                    c = Color.LightBlue;
+                    color = Color.LightBlue;
                     scale = 1;
                     LifeTime = 5;
                     break;
@@ -153,11 +153,11 @@ namespace JadeRunner
                 // The box is drawn offset by (-25, -45) from the text position so the text sits
                 // inside it.
                 spriteBatch.Draw(level.game.textureLoader.hudTextures.AwardmentPopUpBox, Position + new Vector2(-25, -45), bgColor * alpha);
-                DrawPrimitives.DrawShadowedString(spriteBatch, font, text, Position , c * alpha, bgBlack * alpha, new Vector2(0, 0), scale);
+                DrawPrimitives.DrawShadowedString(spriteBatch, font, text, Position , color * alpha, bgBlack * alpha, new Vector2(0, 0), scale);
             }
             else
             {
-                DrawPrimitives.DrawShadowedString(spriteBatch, font, text, Position, c * alpha, bgColor * alpha, new Vector2(0, 0), scale);
+                DrawPrimitives.DrawShadowedString(spriteBatch, font, text, Position, color * alpha, bgColor * alpha, new Vector2(0, 0), scale);
 
             }
         }

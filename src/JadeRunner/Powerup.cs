@@ -146,9 +146,9 @@ namespace JadeRunner
         {
             // A value from 0 to 99 selects the group: 0-49 (50%), 50-74 (25%), 75-94 (20%), 95-99
             // (5%). The first group splits about 16.7% per type.
-            int r1 = r.Next(100);
+            int roll = r.Next(100);
 
-            if (r1 < 50)
+            if (roll < 50)
             {
 
                 switch (r.Next(3))
@@ -172,7 +172,7 @@ namespace JadeRunner
                         }
                 }
             }
-            else if (r1 < 75)
+            else if (roll < 75)
             {
                 switch (r.Next(2))
                 {
@@ -190,7 +190,7 @@ namespace JadeRunner
                         }
                 }
             }
-            else if (r1 < 95)
+            else if (roll < 95)
             {
                 switch (r.Next(2))
                 {

@@ -88,7 +88,7 @@ namespace JadeRunner
         {
             Wasp nearest = null;
             float nearestDistance = AttackRange;
-            foreach (Wasp w in level.wasps.Concat(level.wasps2))
+            foreach (Wasp w in level.wasps.Concat(level.randomWasps))
             {
                 float distance = Vector2.Distance(w.Position, level.player.Position);
                 if (!w.isDead && distance < nearestDistance)

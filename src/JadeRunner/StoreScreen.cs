@@ -238,20 +238,20 @@ namespace JadeRunner
 
                 spriteBatch.Begin();
 
-                SpriteFont hobo16 = game.textureLoader.fonts.Hobo14;
+                SpriteFont hobo14 = game.textureLoader.fonts.Hobo14;
 
-                SpriteFont hobo24 = game.textureLoader.fonts.Hobo18;
+                SpriteFont hobo18 = game.textureLoader.fonts.Hobo18;
 
-                spriteBatch.Draw(game.textureLoader.backgroundTextures.ShopBG1, new Vector2(0, (0)), Color.White);
+                spriteBatch.Draw(game.textureLoader.backgroundTextures.ShopBG1, new Vector2(0, 0), Color.White);
 
-                DrawPrimitives.DrawShadowedString(spriteBatch, hobo24, "Fairy Shop", new Vector2(570, 40), Color.White, Color.Black, new Vector2(0, 0));
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, "Fairy Shop", new Vector2(570, 40), Color.White, Color.Black, new Vector2(0, 0));
 
-                DrawPrimitives.DrawShadowedString(spriteBatch, hobo24, "Purchase", new Vector2(100, 80), Color.White, Color.Black, new Vector2(0, 0));
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, "Purchase", new Vector2(100, 80), Color.White, Color.Black, new Vector2(0, 0));
 
                 //Draw butterfly counter
-                spriteBatch.Draw(game.textureLoader.hudTextures.ShopBFly, new Vector2(955, (70)), Color.White);
+                spriteBatch.Draw(game.textureLoader.hudTextures.ShopBFly, new Vector2(955, 70), Color.White);
 
-                DrawPrimitives.DrawShadowedString(spriteBatch, hobo24, game.mySaveGame.butterflys.ToString(), new Vector2(955 + 55, 80), Color.White, Color.Black, new Vector2(0, 0));
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, game.mySaveGame.butterflys.ToString(), new Vector2(955 + 55, 80), Color.White, Color.Black, new Vector2(0, 0));
 
                 // Icons sit 140 pixels apart starting at x = 150, so eight items end at x = 150 +
                 // 7 * 140 = 1130.
@@ -272,33 +272,33 @@ namespace JadeRunner
                 
                 // The wrapping in HandleInput keeps selectedEntry within 0..Count-1. An empty
                 // itemList would throw here.
-                DrawPrimitives.DrawShadowedString(spriteBatch, hobo24, itemList[selectedEntry].name, new Vector2(400, 315), Color.Red, Color.Black, new Vector2(0, 0));
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, itemList[selectedEntry].name, new Vector2(400, 315), Color.Red, Color.Black, new Vector2(0, 0));
 
-                DrawPrimitives.DrawShadowedString(spriteBatch, hobo24, itemList[selectedEntry].cost.ToString(), new Vector2(750, 315), Color.Red, Color.Black, new Vector2(0, 0));
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, itemList[selectedEntry].cost.ToString(), new Vector2(750, 315), Color.Red, Color.Black, new Vector2(0, 0));
 
-                spriteBatch.Draw(game.textureLoader.hudTextures.ShopBFly, new Vector2(700, (305)), Color.White);
+                spriteBatch.Draw(game.textureLoader.hudTextures.ShopBFly, new Vector2(700, 305), Color.White);
 
-                DrawPrimitives.DrawShadowedString(spriteBatch, hobo24, "Qty", new Vector2(980, 315), Color.White, Color.Black, new Vector2(0, 0));
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, "Qty", new Vector2(980, 315), Color.White, Color.Black, new Vector2(0, 0));
 
-                DrawPrimitives.DrawShadowedString(spriteBatch, hobo24, "Cost", new Vector2(1105, 315), Color.White, Color.Black, new Vector2(0, 0));
+                DrawPrimitives.DrawShadowedString(spriteBatch, hobo18, "Cost", new Vector2(1105, 315), Color.White, Color.Black, new Vector2(0, 0));
 
-                spriteBatch.DrawString(hobo16, itemList[selectedEntry].description, new Vector2(270, 440), Color.Black);
+                spriteBatch.DrawString(hobo14, itemList[selectedEntry].description, new Vector2(270, 440), Color.Black);
 
                 // Quantity owned is the number of matching entries in the saved list, so two
                 // Double Score purchases show 2.
                 int numOwned = game.mySaveGame.powerups.Count(item => item == itemList[selectedEntry].type);
 
-                spriteBatch.DrawString(hobo16, numOwned.ToString(), new Vector2(1000, 440), Color.Black);
+                spriteBatch.DrawString(hobo14, numOwned.ToString(), new Vector2(1000, 440), Color.Black);
 
-                spriteBatch.DrawString(hobo16, itemList[selectedEntry].cost.ToString(), new Vector2(1110, 440), Color.Black);
+                spriteBatch.DrawString(hobo14, itemList[selectedEntry].cost.ToString(), new Vector2(1110, 440), Color.Black);
                                
-                spriteBatch.Draw(game.textureLoader.hudTextures.AButton, new Vector2(800, (595)), Color.White);
+                spriteBatch.Draw(game.textureLoader.hudTextures.AButton, new Vector2(800, 595), Color.White);
 
-                spriteBatch.DrawString(hobo16, "Accept", new Vector2(850, (600)), Color.Black);
+                spriteBatch.DrawString(hobo14, "Accept", new Vector2(850, 600), Color.Black);
 
-                spriteBatch.Draw(game.textureLoader.hudTextures.BButton, new Vector2(970, (595)), Color.White);
+                spriteBatch.Draw(game.textureLoader.hudTextures.BButton, new Vector2(970, 595), Color.White);
 
-                spriteBatch.DrawString(hobo16, "Exit", new Vector2(1010, (600)), Color.Black);                
+                spriteBatch.DrawString(hobo14, "Exit", new Vector2(1010, 600), Color.Black);                
 
                 spriteBatch.End();
             }            

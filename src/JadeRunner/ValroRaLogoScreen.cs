@@ -18,7 +18,7 @@ namespace JadeRunner
     /// </summary>
     class ValroRaLogoScreen : MenuScreen
     {
-        Texture2D TitleScreen;
+        Texture2D logoTexture;
 
         /// <summary>
         /// Advances only while this screen has focus and is not covered, so time spent behind
@@ -47,7 +47,7 @@ namespace JadeRunner
 
         public override void LoadContent()
         {
-            TitleScreen = game.Content.Load<Texture2D>("Menu/ValroRaLogo");
+            logoTexture = game.Content.Load<Texture2D>("Menu/ValroRaLogo");
             SetFade(FadeMode.FadeIn);
         }
 
@@ -155,11 +155,11 @@ namespace JadeRunner
 
             // Putting the origin at the texture centre and the position at the title-safe centre
             // centres the logo.
-            Vector2 origin = new Vector2(TitleScreen.Width/2,  TitleScreen.Height/2);
+            Vector2 origin = new Vector2(logoTexture.Width/2,  logoTexture.Height/2);
             Vector2 loc = new Vector2(spriteBatch.GraphicsDevice.Viewport.TitleSafeArea.Center.X,
                                     spriteBatch.GraphicsDevice.Viewport.TitleSafeArea.Center.Y);
 
-            spriteBatch.Draw(TitleScreen, loc, null,
+            spriteBatch.Draw(logoTexture, loc, null,
                               Color.White, 0f, origin, 1.0f, SpriteEffects.None, 0f);
 
             // Drawn after the logo so the overlay sits on top of it, covering a fixed 1280×720

@@ -27,7 +27,7 @@ public class PowerupTests
             Assert.NotNull(level.sideKick);
 
             level.SpawnWasp(level.player.Position + new Vector2(250, -60), Vector2.Zero, WaspType.Random);
-            Wasp wasp = level.wasps2.Last();
+            Wasp wasp = level.randomWasps.Last();
             level.Step(30);
             Assert.True(wasp.isDead);
             Assert.False(level.player.isDead);
@@ -85,7 +85,7 @@ public class PowerupTests
             level.SpawnAnt(level.player.Position + new Vector2(0, -30));
             Ant ant = level.ants.Last();
             level.SpawnWasp(level.player.Position + new Vector2(0, -60), Vector2.Zero, WaspType.Random);
-            Wasp wasp = level.wasps2.Last();
+            Wasp wasp = level.randomWasps.Last();
             level.Step(1);
             Assert.DoesNotContain(ant, level.ants);
             Assert.True(wasp.isDead);

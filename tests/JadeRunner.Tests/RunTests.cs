@@ -55,7 +55,7 @@ public class RunTests
         {
             Level level = game.StartRun();
             level.RandomTimer = TimeSpan.FromMinutes(10);   // no random wasps in this run
-            level.wasps2.Clear();
+            level.randomWasps.Clear();
             level.Step(60);
             Assert.Equal(OnFloor, level.player.Position.Y, 0);
 
@@ -163,10 +163,10 @@ public class RunTests
         {
             Level level = game.StartRun();
             level.SpawnWasp(new Vector2(1000, 200), Vector2.Zero, WaspType.Random);
-            Wasp wasp = level.wasps2.Last();
+            Wasp wasp = level.randomWasps.Last();
             wasp.Die();
             level.Step(130);
-            Assert.DoesNotContain(wasp, level.wasps2);
+            Assert.DoesNotContain(wasp, level.randomWasps);
         }
     }
 }
