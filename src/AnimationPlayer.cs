@@ -41,7 +41,7 @@ public struct AnimationPlayer
     public void PlayAnimation(Animation animation)
     {
         // If this animation is already running, do not restart it.
-        if ((object)animation == (object)Animation) return;
+        if (animation == Animation) return;
 
         // Start the new animation.
         this.animation = animation;

@@ -33,10 +33,10 @@ public class Particle
         // Start values are taken at curve time 0 so a Draw before the first Update already shows
         // the initial colour, rotation and size.
         this.Color = ParticleHelper.EvaluateColor(0, data.AlphaCurve, data.color);
-        this.Rotation = (float)data.RotationCurve.Evaluate(0);
-        this.Size = (float)data.SizeCurve.Evaluate(0);
+        this.Rotation = data.RotationCurve.Evaluate(0);
+        this.Size = data.SizeCurve.Evaluate(0);
         isActive = true;
-        LifeTimer = TimeSpan.FromSeconds((double)data.lifeTime);
+        LifeTimer = TimeSpan.FromSeconds(data.lifeTime);
     }
 
     public void Update(GameTime gameTime)
@@ -87,8 +87,8 @@ public class Particle
         data.Position += data.Velocity * deltaTime;
         // RotationCurve is used as a rate in radians per second here, while Initialize takes its
         // start value as the starting angle.
-        Rotation += (float)(data.RotationCurve.Evaluate(percentileLife) * deltaTime);
-        Size = 1 * (float)data.SizeCurve.Evaluate(percentileLife);
+        Rotation += data.RotationCurve.Evaluate(percentileLife) * deltaTime;
+        Size = 1 * data.SizeCurve.Evaluate(percentileLife);
 
         Color = ParticleHelper.EvaluateColor(percentileLife, data.AlphaCurve, data.color);
     }
@@ -114,10 +114,10 @@ public class Particle
 
         // The sine sway is added as a per-frame offset, not multiplied by deltaTime, and is
         // weighted by EffectWeight over the life.
-        data.Position.X += data.Velocity.X * deltaTime + (float)ParticleHelper.SinCurve.Evaluate((float)LifeTimer.TotalSeconds) * (float)data.EffectWeight.Evaluate(percentileLife);
+        data.Position.X += data.Velocity.X * deltaTime + ParticleHelper.SinCurve.Evaluate((float)LifeTimer.TotalSeconds) * data.EffectWeight.Evaluate(percentileLife);
         data.Position.Y += data.Velocity.Y * deltaTime;
-        Rotation += (float)(data.RotationCurve.Evaluate(percentileLife) * deltaTime);
-        Size = 1 * (float)data.SizeCurve.Evaluate(percentileLife);
+        Rotation += data.RotationCurve.Evaluate(percentileLife) * deltaTime;
+        Size = 1 * data.SizeCurve.Evaluate(percentileLife);
 
         Color = ParticleHelper.EvaluateColor(percentileLife, data.AlphaCurve, data.color);
     }
@@ -143,10 +143,10 @@ public class Particle
 
         // Apply velocity to position.
         data.Position.X += data.Velocity.X * deltaTime;
-        data.Position.Y += data.Velocity.Y * deltaTime + (float)ParticleHelper.SinCurve.Evaluate((float)LifeTimer.TotalSeconds) * (float)data.EffectWeight.Evaluate(percentileLife);
+        data.Position.Y += data.Velocity.Y * deltaTime + ParticleHelper.SinCurve.Evaluate((float)LifeTimer.TotalSeconds) * data.EffectWeight.Evaluate(percentileLife);
 
-        Rotation += (float)(data.RotationCurve.Evaluate(percentileLife) * deltaTime);
-        Size = 1 * (float)data.SizeCurve.Evaluate(percentileLife);
+        Rotation += data.RotationCurve.Evaluate(percentileLife) * deltaTime;
+        Size = 1 * data.SizeCurve.Evaluate(percentileLife);
 
         Color = ParticleHelper.EvaluateColor(percentileLife, data.AlphaCurve, data.color);
     }
@@ -181,8 +181,8 @@ public class Particle
 
         // Apply velocity to position.
         data.Position += data.Velocity * deltaTime;
-        Rotation += (float)(data.RotationCurve.Evaluate(percentileLife) * deltaTime);
-        Size = 1 * (float)data.SizeCurve.Evaluate(percentileLife);
+        Rotation += data.RotationCurve.Evaluate(percentileLife) * deltaTime;
+        Size = 1 * data.SizeCurve.Evaluate(percentileLife);
 
         Color = ParticleHelper.EvaluateColor(percentileLife, data.AlphaCurve, data.color);
     }

@@ -75,8 +75,7 @@ public class ParticleHelper
 
         foreach (float f in floatList)
         {
-            float value = (float)f;
-            currentCurve.Keys.Add(new CurveKey(timeSegment, value));
+            currentCurve.Keys.Add(new CurveKey(timeSegment, f));
             timeSegment += TimeInternval;
         }
         return currentCurve;

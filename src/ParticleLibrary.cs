@@ -43,7 +43,7 @@ public class ParticleLibrary
 
         // One value feeds both components, so every drop moves at 45 degrees down-left. At 400
         // this is (-400, 400), a speed of about 566.
-        float randVal = ((float)ParticleHelper.RandomBetween(300f, 600f));
+        float randVal = ParticleHelper.RandomBetween(300f, 600f);
         data.VelocityList.Add(new Vector2(-randVal, randVal));
 
         data.SizeCurve = ParticleHelper.CreateCurve(new List<float>() {1f});
@@ -61,8 +61,8 @@ public class ParticleLibrary
             ParticleHelper.RandomBetween(3f, 5f));
 
         // X and Y are drawn apart, so flakes drift at differing angles and speeds, unlike rain.
-        float randValY = ((float)ParticleHelper.RandomBetween(50f, 100f));
-        float randValX = ((float)ParticleHelper.RandomBetween(50f, 100f));
+        float randValY = ParticleHelper.RandomBetween(50f, 100f);
+        float randValX = ParticleHelper.RandomBetween(50f, 100f);
         data.VelocityList.Add(new Vector2(-randValX, randValY));
 
         float randomSize = ParticleHelper.RandomBetween(0.3f, 0.5f);
@@ -85,16 +85,15 @@ public class ParticleLibrary
  
         // Horizontal speed is always leftward, between 500 and 1000. Vertical speed can go either
         // way, up to 100.
-        float randomVelocityY = ((float)ParticleHelper.RandomBetween(-100f, 100f));
-        float randomVelocityX = ((float)ParticleHelper.RandomBetween(500f, 1000f));
+        float randomVelocityY = ParticleHelper.RandomBetween(-100f, 100f);
+        float randomVelocityX = ParticleHelper.RandomBetween(500f, 1000f);
         data.VelocityList.Add(new Vector2(-randomVelocityX, randomVelocityY));
 
         float randomSize = ParticleHelper.RandomBetween(0.5f, 2f);
         data.SizeCurve = ParticleHelper.CreateCurve(
             new List<float>() { randomSize });
-        float randomRot = 0;
         data.RotationCurve = ParticleHelper.CreateCurve(
-            new List<float>() { randomRot });
+            new List<float>() { 0 });
         data.AlphaCurve = ParticleHelper.CreateCurve(new List<float>() { 1, 1, 1, 1, 1, 0.25f, 0 });
         data.EffectWeight = ParticleHelper.CreateCurve(new List<float>() { 2f });
         return data;
@@ -110,15 +109,15 @@ public class ParticleLibrary
 
         // Both components are positive in size, with X negated, so leaves always fall down and to
         // the left.
-        float randomVelocityY = ((float)ParticleHelper.RandomBetween(100f, 300f));
-        float randomVelocityX = ((float)ParticleHelper.RandomBetween(100f, 400f));
+        float randomVelocityY = ParticleHelper.RandomBetween(100f, 300f);
+        float randomVelocityX = ParticleHelper.RandomBetween(100f, 400f);
         data.VelocityList.Add(new Vector2(-randomVelocityX,  randomVelocityY));
 
 
         float randomSize = ParticleHelper.RandomBetween(0.5f, 2f);
         data.SizeCurve = ParticleHelper.CreateCurve(
             new List<float>() { randomSize });
-        float randomRot = (float)ParticleHelper.RandomBetween(-2f, 2f);
+        float randomRot = ParticleHelper.RandomBetween(-2f, 2f);
         data.RotationCurve = ParticleHelper.CreateCurve(
             new List<float>() { randomRot });
         data.AlphaCurve = ParticleHelper.CreateCurve(new List<float>() { 1, 1, 1, 1, 1, 0.25f, 0 });
@@ -135,8 +134,8 @@ public class ParticleLibrary
             ParticleHelper.RandomBetween(0.9f, 1.5f));
 
         // The Y range leans negative, so most sparks head upward.
-        float randomVelocityY = ((float)ParticleHelper.RandomBetween(-500f, 100f));
-        float randomVelocityX = ((float)ParticleHelper.RandomBetween(-500f, 500f));
+        float randomVelocityY = ParticleHelper.RandomBetween(-500f, 100f);
+        float randomVelocityX = ParticleHelper.RandomBetween(-500f, 500f);
 
         Vector2 vel = new Vector2(randomVelocityX, randomVelocityY);
         // Normalizing keeps only the direction, so the speed comes from the 0 to 500 draw below
@@ -151,7 +150,7 @@ public class ParticleLibrary
         float randomSize = ParticleHelper.RandomBetween(1f, 2f);
         data.SizeCurve = ParticleHelper.CreateCurve(
             new List<float>() { randomSize });
-        float randomRot = (float)ParticleHelper.RandomBetween(5f, 10f);
+        float randomRot = ParticleHelper.RandomBetween(5f, 10f);
         data.RotationCurve = ParticleHelper.CreateCurve(
             new List<float>() { randomRot });
         data.AlphaCurve = ParticleHelper.CreateCurve(new List<float>() { 1, 1, 1, 1, 1, 0.25f, 0 });
@@ -168,8 +167,8 @@ public class ParticleLibrary
             Color.LightBlue,
             ParticleHelper.RandomBetween(0.9f, 1.5f));
 
-        float randomVelocityY = ((float)ParticleHelper.RandomBetween(-500f, 100f));
-        float randomVelocityX = ((float)ParticleHelper.RandomBetween(-500f, 500f));
+        float randomVelocityY = ParticleHelper.RandomBetween(-500f, 100f);
+        float randomVelocityX = ParticleHelper.RandomBetween(-500f, 500f);
 
         Vector2 vel = new Vector2(randomVelocityX, randomVelocityY);
         vel.Normalize();
@@ -181,7 +180,7 @@ public class ParticleLibrary
         float randomSize = ParticleHelper.RandomBetween(1f, 2f);
         data.SizeCurve = ParticleHelper.CreateCurve(
             new List<float>() { randomSize });
-        float randomRot = (float)ParticleHelper.RandomBetween(5f, 10f);
+        float randomRot = ParticleHelper.RandomBetween(5f, 10f);
         data.RotationCurve = ParticleHelper.CreateCurve(
             new List<float>() { randomRot });
         data.AlphaCurve = ParticleHelper.CreateCurve(new List<float>() { 1, 1, 1, 1, 1, 0.25f, 0 });

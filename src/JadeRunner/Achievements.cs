@@ -41,45 +41,45 @@ namespace JadeRunner
         void BuildDefaultList()
         {
             //score
-            aList.Add(new Achievement(0, "Super Score!", "Get 10,000 Score in a Run", (long)10000));
-            aList.Add(new Achievement(1, "Awesome Score!", "Get 50,000 Score in a Run", (long)50000));
-            aList.Add(new Achievement(2, "Amazing Score!", "Get 100,000 Score in a Run", (long)100000));
+            aList.Add(new Achievement(0, "Super Score!", "Get 10,000 Score in a Run", 10000));
+            aList.Add(new Achievement(1, "Awesome Score!", "Get 50,000 Score in a Run", 50000));
+            aList.Add(new Achievement(2, "Amazing Score!", "Get 100,000 Score in a Run", 100000));
             //butterflies
-            aList.Add(new Achievement(3, "Collector", "Collect 100 Butterflies in a Run", (long)100));
-            aList.Add(new Achievement(4, "Super Collector", "Collect 500 Butterflies in a Run", (long)500));
-            aList.Add(new Achievement(5, "Hoarder", "Collect 1000 Butteflies in a Run", (long)1000));
-            aList.Add(new Achievement(6, "Butterfly Lover", "Collect 10,000 Butterflies Total", (long)10000));
-            aList.Add(new Achievement(7, "Butterfly Obsessive", "Collect 50,000 Butterflies Total", (long)50000));
-            aList.Add(new Achievement(8, "Lepidopterologist", "Collect 100,000 Butterflies Total", (long)100000));
+            aList.Add(new Achievement(3, "Collector", "Collect 100 Butterflies in a Run", 100));
+            aList.Add(new Achievement(4, "Super Collector", "Collect 500 Butterflies in a Run", 500));
+            aList.Add(new Achievement(5, "Hoarder", "Collect 1000 Butteflies in a Run", 1000));
+            aList.Add(new Achievement(6, "Butterfly Lover", "Collect 10,000 Butterflies Total", 10000));
+            aList.Add(new Achievement(7, "Butterfly Obsessive", "Collect 50,000 Butterflies Total", 50000));
+            aList.Add(new Achievement(8, "Lepidopterologist", "Collect 100,000 Butterflies Total", 100000));
             //distance in feet
-            aList.Add(new Achievement(9, "Sprinter", "Run .1 miles without Stopping", (long)528));
-            aList.Add(new Achievement(10, "Jogger", "Run .5 miles without stopping", (long)2640));
-            aList.Add(new Achievement(11, "Runner", "Run 1 mile without stopping", (long)5280));
-            aList.Add(new Achievement(12, "Ten K", "Run 6 miles total", (long)31680));
-            aList.Add(new Achievement(13, "Marathoner", "Run 26 miles total", (long)137280));
-            aList.Add(new Achievement(14, "Ultra-Marathoner", "Run 100 miles total", (long)528000));
+            aList.Add(new Achievement(9, "Sprinter", "Run .1 miles without Stopping", 528));
+            aList.Add(new Achievement(10, "Jogger", "Run .5 miles without stopping", 2640));
+            aList.Add(new Achievement(11, "Runner", "Run 1 mile without stopping", 5280));
+            aList.Add(new Achievement(12, "Ten K", "Run 6 miles total", 31680));
+            aList.Add(new Achievement(13, "Marathoner", "Run 26 miles total", 137280));
+            aList.Add(new Achievement(14, "Ultra-Marathoner", "Run 100 miles total", 528000));
             //survival time in seconds
-            aList.Add(new Achievement(15, "Resillient", "Survive for 1 minute", (long)60));
-            aList.Add(new Achievement(16, "Survivalist", "Survive for 2 minutes", (long)120));
-            aList.Add(new Achievement(17, "Unstoppable", "Survive for 5 minutes", (long)300));
+            aList.Add(new Achievement(15, "Resillient", "Survive for 1 minute", 60));
+            aList.Add(new Achievement(16, "Survivalist", "Survive for 2 minutes", 120));
+            aList.Add(new Achievement(17, "Unstoppable", "Survive for 5 minutes", 300));
             //seasons and days
-            aList.Add(new Achievement(18, "Year Round", "See all four seasons", (long)4));
-            aList.Add(new Achievement(19, "Twenty Four", "Run for an entire day", (long)1));
-            aList.Add(new Achievement(20, "Never Stopping", "Run for an entire season", (long)1));
+            aList.Add(new Achievement(18, "Year Round", "See all four seasons", 4));
+            aList.Add(new Achievement(19, "Twenty Four", "Run for an entire day", 1));
+            aList.Add(new Achievement(20, "Never Stopping", "Run for an entire season", 1));
             //kills
-            aList.Add(new Achievement(21, "Wasp Killer", "Kill 1 Wasp", (long)1));
-            aList.Add(new Achievement(22, "Wasp Exterminator", "Kill 10 Wasps", (long)10));
-            aList.Add(new Achievement(23, "Wasp Genocide", "Kill 100 Wasps", (long)100));
-            aList.Add(new Achievement(24, "Ant Killer", "Kill 1 Ant", (long)1));
-            aList.Add(new Achievement(25, "Ant Exterminator", "Kill 10 Ants", (long)10));
-            aList.Add(new Achievement(26, "Ant Genocide", "Kill 100 Ants", (long)100));
+            aList.Add(new Achievement(21, "Wasp Killer", "Kill 1 Wasp", 1));
+            aList.Add(new Achievement(22, "Wasp Exterminator", "Kill 10 Wasps", 10));
+            aList.Add(new Achievement(23, "Wasp Genocide", "Kill 100 Wasps", 100));
+            aList.Add(new Achievement(24, "Ant Killer", "Kill 1 Ant", 1));
+            aList.Add(new Achievement(25, "Ant Exterminator", "Kill 10 Ants", 10));
+            aList.Add(new Achievement(26, "Ant Genocide", "Kill 100 Ants", 100));
             //powerups
-            aList.Add(new Achievement(27, "Power Up!", "Use Every Powerup", (long)7));
-            aList.Add(new Achievement(28, "Button Masher", "Use All Powerups at Once", (long)7));
-            aList.Add(new Achievement(29, "Filthy Rich", "Buy Every Powerup", (long)7));
+            aList.Add(new Achievement(27, "Power Up!", "Use Every Powerup", 7));
+            aList.Add(new Achievement(28, "Button Masher", "Use All Powerups at Once", 7));
+            aList.Add(new Achievement(29, "Filthy Rich", "Buy Every Powerup", 7));
             //meta
-            aList.Add(new Achievement(30, "Completionist", "Fill the High Score Board", (long)10));
-            aList.Add(new Achievement(31, "Perfect Game", "Collect All Awardments", (long)31));
+            aList.Add(new Achievement(30, "Completionist", "Fill the High Score Board", 10));
+            aList.Add(new Achievement(31, "Perfect Game", "Collect All Awardments", 31));
         }
 
         void LoadAList()
@@ -138,7 +138,7 @@ namespace JadeRunner
                 {
                     if (game.level != null)
                     {
-                        game.level.SpawnAchievementPopup(new Vector2(990f, 85f), aList[index].name.ToString());
+                        game.level.SpawnAchievementPopup(new Vector2(990f, 85f), aList[index].name);
                     }
                 }
 

@@ -67,8 +67,7 @@ namespace JadeRunner
             // Goes from 0 at the start to 1 at the halfway point. For example, with seconds = 2, t
             // = 1 and 1.5 s left, linear is 0.5 and the scale is 0.9.
             float linear = (t - ((float)displayTimer.TotalSeconds - t)) / t;
-            float p = growCurve.Evaluate(linear);
-            return p;
+            return growCurve.Evaluate(linear);
         }
 
         /// <summary>

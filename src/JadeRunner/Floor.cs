@@ -20,7 +20,7 @@ namespace JadeRunner
                 Vector2 p = ConvertUnits.ToDisplayUnits(body.Position);
                 // The body's top-left corner in pixels, truncated to whole pixels and raised 200
                 // above the physics edge.
-                return new Vector2((float)(int)(p.X-GameConstants.FloorWidth/2),(float)((int)(p.Y-GameConstants.FloorHeight/2)-200));
+                return new Vector2((int)(p.X-GameConstants.FloorWidth/2),(int)(p.Y-GameConstants.FloorHeight/2)-200);
             }
         }
        public Rectangle BoundingRectangle

@@ -110,7 +110,7 @@ namespace JadeRunner
 
                 if (currentValue > 1) currentValue = 1;
 
-                float newSpeed = (float)MathHelper.Lerp(400, 800, currentValue);
+                float newSpeed = MathHelper.Lerp(400, 800, currentValue);
 
                 if (player.playerPowerup.CheckActive(PowerupType.SpeedBoost))
                 {
@@ -539,7 +539,7 @@ namespace JadeRunner
 
         #endregion
 
-        #region Wk#4 Random Graphics
+        #region Random Graphics
 
         /// <summary>
         /// Chance is Difficulty × 10 percent, so Difficulty 10 always spawns. Of spawns, 50% are
@@ -671,7 +671,7 @@ namespace JadeRunner
                 SpawnPlatformSet();
                 // Carries the overage so chunks stay 3840 apart whatever the frame length: -12
                 // becomes 3828.
-                LeftX = 3840f + LeftX;
+                LeftX = GameConstants.PlatformSetWidth + LeftX;
             }
 
             particles.Update(gameTime);
@@ -919,7 +919,7 @@ namespace JadeRunner
                                     new Vector2(565,45), Color.Black);
 
             spriteBatch.DrawString(game.textureLoader.fonts.Hobo18,
-                        score.BFly.ToString().ToString(),
+                        score.BFly.ToString(),
                         new Vector2(765, 45), Color.Black);
 
             // Fairy Ally stock is shown here as a number; DrawPowerups skips that type.

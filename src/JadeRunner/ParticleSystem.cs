@@ -14,7 +14,7 @@ namespace JadeRunner
         public Game1 game;
         public Particle[] particlePool;
 
-        public System.Collections.Generic.Queue<Particle> freeParticles;
+        public Queue<Particle> freeParticles;
 
         public ParticleSystem(Game1 game, int count)
         {

@@ -409,9 +409,7 @@ namespace JadeRunner
             // horizontal drift. On the ground with no input it is left to friction.
             if (isOnGround == false || PlayerAccelerationX != 0f)
             {
-                float f_VelocityX = ConvertUnits.ToSimUnits(PlayerVelocityX * playerSpeed);
-
-                Body.LinearVelocity = new Vector2(f_VelocityX, Body.LinearVelocity.Y + 0);
+                Body.LinearVelocity = new Vector2(ConvertUnits.ToSimUnits(PlayerVelocityX * playerSpeed), Body.LinearVelocity.Y);
             }
 
             else

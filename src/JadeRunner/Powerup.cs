@@ -16,7 +16,7 @@ namespace JadeRunner
         public PowerupType type;
         public Vector2 Position;
         public Vector2 Velocity;
-        public Microsoft.Xna.Framework.Graphics.Texture2D texture;
+        public Texture2D texture;
         Vector2 origin;
 
         /// <summary>

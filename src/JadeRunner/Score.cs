@@ -64,8 +64,7 @@ namespace JadeRunner
             
             if (intDist > this.dist)
             {
-                int add = intDist - this.dist;
-                AddScore(add);
+                AddScore(intDist - this.dist);
 
                 this.dist = intDist;
             }

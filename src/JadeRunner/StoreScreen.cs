@@ -205,8 +205,7 @@ namespace JadeRunner
 
         private void displayWarningPopup(string text)
         {
-            var message = text;
-            var confirmPurchaseMessageBox = new MessageBoxScreen(message);
+            var confirmPurchaseMessageBox = new MessageBoxScreen(text);
             ScreenManager.AddScreen(confirmPurchaseMessageBox, null);
         }
 

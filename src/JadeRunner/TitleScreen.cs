@@ -106,7 +106,7 @@ namespace JadeRunner
                 {
                     // Progress runs from 0 to 1. For example, 0.25 s left of 1 s gives 0.75, which
                     // puts the sidekick at X = -100 + 0.75 * 420 = 215.
-                    float lerp = ((float)introTime - (float)IntroTimer.TotalSeconds) / (float)introTime;
+                    float lerp = (introTime - (float)IntroTimer.TotalSeconds) / introTime;
                     SidekickPos.X = MathHelper.Lerp(SidekickStartPos.X, SidekickEndPos.X, lerp);
                     JadePos.X = MathHelper.Lerp(JadeStartPos.X, JadeEndPos.X, lerp);
                 }
@@ -144,7 +144,7 @@ namespace JadeRunner
 
                 // Same progress value as in Update, used here to drop the title from Y = -500 to
                 // 100 above the title-safe centre.
-                float lerp = ((float)introTime - (float)IntroTimer.TotalSeconds) / (float)introTime;
+                float lerp = (introTime - (float)IntroTimer.TotalSeconds) / introTime;
                 if (IntroTimer > TimeSpan.Zero)
                 {
                     TitlePosition = new Vector2((float)spriteBatch.GraphicsDevice.Viewport.TitleSafeArea.Center.X, -500);

@@ -80,7 +80,6 @@ namespace JadeRunner
 
         public void Update(GameTime gameTime)
         {
-            float Time = (float)gameTime.ElapsedGameTime.TotalSeconds;
             // Only living wasps move by type and can touch the player. Dead ones just fall.
             if (!isDead)
             {
