@@ -1,6 +1,6 @@
 // Small stand-in, written for this game, for the Farseer Physics 2D library that the files name
 // under FarseerPhysics.* and that no package registry serves here. It has only what Level, Floor,
-// Player, Level.Collisions, LineBatch and Block use. Bodies are axis-aligned rectangles that never
+// Player, CollisionHelper, LineBatch and Block use. Bodies are axis-aligned rectangles that never
 // rotate, so AngularDamping and FixedRotation are kept as set with nothing to act on. World.Step
 // says how a step runs.
 using System;
